@@ -258,13 +258,13 @@ namespace VdcModuleVmUi.ClashDetection
         {
             // All lines are switched off first so that only the lines of the current selection
             // remain active.
-            _viewModel.GetModel().DeActivateAllClashLines();
+            ViewModel.GetModel().DeActivateAllClashLines();
             foreach (VidLibManaged.ObjectIntersection elem in HostedGrid.DataGrid.SelectedItems)
             {
-                _viewModel.GetModel().ActivateClashLine(elem.intersectionindex, ref listCollisions);
+                ViewModel.GetModel().ActivateClashLine(elem.intersectionindex, ref listCollisions);
             }
-            _viewModel.GetModel().DrawClashLines();
-            _viewModel.GetModel().UpdateView(0, false);
+            ViewModel.GetModel().DrawClashLines();
+            ViewModel.GetModel().UpdateView(0, false);
         }
 
         void DataGrid_MouseDoubleClick(object sender, MouseButtonEventArgs e)
@@ -976,6 +976,19 @@ namespace VdcModuleVmUi.ClashDetection
         private void toolStripButton_DeleteClash_Click(object sender, EventArgs e)
         {
             deleteRows();
+        }
+
+        private void toolStripButton_CreateTopic_Click(object sender, EventArgs e)
+        {
+            foreach (VidLibManaged.ObjectIntersection obj in HostedGrid.DataGrid.SelectedItems)
+            {
+                VdcTopic topic = new VdcTopic();
+                topic.Name = obj.groupA + " - " + obj.groupB;
+                topic.Description = obj.Comment;
+                topic.ViewPoint = obj.viewP;
+                topic.LookAt = obj.lookAt;
+                VdcProject.Instance.Store.Add(topic);
+            }
         }
 
         private void toolStripButton_Refresh_Click(object sender, EventArgs e)

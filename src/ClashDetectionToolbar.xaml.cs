@@ -13,6 +13,8 @@ namespace VdcModuleVmUi.ClashDetection
         {
             InitializeComponent();
 
+            // The combo box's index is taken as the ClashResolutions value.
+            ComboBox_Resolution.ItemsSource = Enum.GetNames(typeof(VidLibManaged.ClashResolutions));
            
 
             // The licence can be null when the toolbar is created. In that case no handler is
