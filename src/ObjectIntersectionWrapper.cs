@@ -248,6 +248,10 @@ namespace VdcModuleVmUi.ClashDetection
                 {
                     intersection.isactualclash = Boolean.Parse(clashElement.Attributes["isactualclash"].Value);
                 }
+                if (clashElement.Attributes["minDist"] != null)
+                {
+                    intersection.minDist = Double.Parse(clashElement.Attributes["minDist"].Value, CultureInfo.InvariantCulture);
+                }
 
                 // Viewpoint and look-at coordinates have no fallback and must be present.
                 intersection.viewP = new VMFileLib_Point(Double.Parse(clashElement.Attributes["viewpX"].Value, CultureInfo.InvariantCulture), 
