@@ -179,7 +179,7 @@ namespace VdcModuleVmUi.ClashDetection
             XmlElement intersections = null;
 
             // When there is no "Intersections" element every child of the root is taken as a
-            // clash.
+            // clash, except the lists and merge settings written beside it.
             intersections = (XmlElement)xmlelement.SelectSingleNode("Intersections");
             if (intersections == null)
             {
@@ -191,6 +191,8 @@ namespace VdcModuleVmUi.ClashDetection
             // required; a missing one throws, while size, comment and the others keep defaults.
             foreach (XmlElement clashElement in intersections.ChildNodes)
             {
+                if (intersections == xmlelement && (clashElement.Name == "List1" || clashElement.Name == "List2" || clashElement.Name == "IsMergeDistanceChecked" || clashElement.Name == "MergeDistance"))
+                    continue;
                 ObjectIntersection intersection = new ObjectIntersection();
                 intersection.id = uint.Parse(clashElement.Attributes["id"].Value);
                 intersection.groupA = clashElement.Attributes["groupa"].Value;

@@ -132,6 +132,12 @@ namespace VdcModuleVmUi.Tests
             Assert.Empty(loaded.List1);
             Assert.True(loaded.IsMergeDistanceChecked);
             Assert.Equal(1, loaded.MergeDistance);
+
+            ObjectIntersectionWrapper withoutClashList = Load(Save(
+                new ObjectIntersectionWrapper { ObjectIntersectionList = null, List1 = new List<string> { "Walls" }, MergeDistance = 2 }, new Serializer(), false));
+            Assert.Empty(withoutClashList.ObjectIntersectionList);
+            Assert.Equal(new[] { "Walls" }, withoutClashList.List1);
+            Assert.Equal(2, withoutClashList.MergeDistance);
         }
 
         [Fact]
