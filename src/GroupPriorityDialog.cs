@@ -127,8 +127,9 @@ namespace VdcModuleVmUi.ClashDetection
             // Index 1 is the Priority column per the designer order Group, Priority, Tolerance.
             if (dataGridView1.CurrentCell.ColumnIndex == 1) //Priority Column
             {
-                // A handler is added each time an editor is shown, and the grid can reuse the same
-                // editing control.
+                // The grid can reuse the same editing control, so the handler is taken off before
+                // it is added again.
+                e.Control.KeyPress -= new KeyPressEventHandler(CheckKey);
                 e.Control.KeyPress += new KeyPressEventHandler(CheckKey);
             }
         }
@@ -176,10 +177,10 @@ namespace VdcModuleVmUi.ClashDetection
                     // NaN marks an unset tolerance; CellFormatting shows it as an empty cell
                     // again.
                     e.Value = double.NaN;
+                    // Only the empty case is parsed here; other text is left to the grid's own
+                    // parsing.
+                    e.ParsingApplied = true;
                 }
-                // Only the empty case replaces the value; otherwise the raw value is kept with
-                // ParsingApplied set.
-                e.ParsingApplied = true;
             }
             else if (this.dataGridView1.Columns[e.ColumnIndex].Name == "Priority")
             {
@@ -187,8 +188,8 @@ namespace VdcModuleVmUi.ClashDetection
                 {
                     // -1 marks an unset priority; any negative priority is displayed as empty.
                     e.Value = -1;
+                    e.ParsingApplied = true;
                 }
-                e.ParsingApplied = true;
             }
         }
 
