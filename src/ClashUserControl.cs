@@ -79,7 +79,7 @@ namespace VdcModuleVmUi.ClashDetection
 
 
             // Group removal and project changes can happen while this panel is hidden. These
-            // handlers keep the stored lists in line with the project.
+            // handlers keep the stored lists in line with the project until Dispose takes them off.
             VdcProject.Instance.OnVmGroupRemoved += Instance_OnVmGroupRemoved;
             VdcProject.Instance.OnNewProjectCreated += Instance_OnProjectChanged;
             VdcProject.Instance.OnProjectLoaded += Instance_OnProjectChanged;
@@ -215,6 +215,11 @@ namespace VdcModuleVmUi.ClashDetection
             {
                 oiw.List2.Remove(vmGroup.Name);
             }
+
+            listBox1.DataSource = null;
+            listBox1.DataSource = oiw.List1;
+            listBox2.DataSource = null;
+            listBox2.DataSource = oiw.List2;
            
         }
 
@@ -301,6 +306,9 @@ namespace VdcModuleVmUi.ClashDetection
                     if (oiw.List2 != null) oiw.List2.Clear();
                     listBox1.Refresh();
                     listBox2.Refresh();
+                    // List box 1 is rebound below with the other operations.
+                    listBox2.DataSource = null;
+                    listBox2.DataSource = oiw.List2;
                     ClashDetectionControl.Instance.ClearClashDetectionResults();
                     checkBoxIgnoreHiddenGroups.Checked = false;
                     break;
@@ -361,6 +369,7 @@ namespace VdcModuleVmUi.ClashDetection
         {
             GroupPriorityDialog gpd = new GroupPriorityDialog();
             gpd.ShowDialog();
+            gpd.Dispose();
         }
 
         private void textBox_MergeDistance_Validating(object sender, System.ComponentModel.CancelEventArgs e)
@@ -421,6 +430,12 @@ namespace VdcModuleVmUi.ClashDetection
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                VdcProject.Instance.OnVmGroupRemoved -= Instance_OnVmGroupRemoved;
+                VdcProject.Instance.OnNewProjectCreated -= Instance_OnProjectChanged;
+                VdcProject.Instance.OnProjectLoaded -= Instance_OnProjectChanged;
             }
             base.Dispose(disposing);
         }
